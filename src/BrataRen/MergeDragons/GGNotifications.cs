@@ -79,6 +79,7 @@ namespace BrataRen.MergeDragons
 
         public void ClearAllNotifications()
         {
+            GGServices.GetPushNotification().ClearAllNotifications();
         }
 
         void ScheduleRetentionNotifications()
@@ -157,6 +158,9 @@ namespace BrataRen.MergeDragons
             }
         }
 
-        void ScheduleLocalNotification(string text, DateTime fireTime) { }
+        void ScheduleLocalNotification(string text, DateTime fireTime)
+        {
+            GGServices.GetPushNotification().ScheduleLocalNotification(text, fireTime);
+        }
     }
 }

@@ -38,7 +38,7 @@ namespace BrataRen.MergeDragons {
             {
                 requestType = RequestType.ABTEST_ONLY,
                 configEP = "",
-                abtestEP = "https://ab.abtest.example",
+                abtestEP = Environment.GetEnvironmentVariable("ABTEST_EP") ?? "https://ab.abtest.example",
                 appVersion = Application.version,
                 appId = "YOUR_AB_TEST_APP_ID",
                 platformId = "android"
@@ -316,12 +316,12 @@ namespace BrataRen.MergeDragons {
                             Context.GetInstance().PutData("mdsettingsctx", "sttg/challengeversion2", int.Parse(item.Value.ToString()), true);
                             // New Dragon Sleeping Variation
                         } else if ("dragon_sleeping_variant".Equals(item.Key)) {
-                            GetDB().SetInt("dragon_sleeping_variant", int.Parse(item.Value.ToString()));
-                            Context.GetInstance().PutData("mdsettingsctx", "dragon_sleeping_variant", int.Parse(item.Value.ToString()), true);
+                            GetDB().SetInt("sttg/dragonsleepingversion", int.Parse(item.Value.ToString()));
+                            Context.GetInstance().PutData("mdsettingsctx", "sttg/dragonsleepingversion", int.Parse(item.Value.ToString()), true);
                             // Chest Merge Variant
                         } else if ("local_chest_merge_variant".Equals(item.Key)) {
-                            GetDB().SetInt("local_chest_merge_variant", int.Parse(item.Value.ToString()));
-                            Context.GetInstance().PutData("mdsettingsctx", "local_chest_merge_variant", int.Parse(item.Value.ToString()), true);
+                            GetDB().SetInt("sttg/lockedchestmerge", int.Parse(item.Value.ToString()));
+                            Context.GetInstance().PutData("mdsettingsctx", "sttg/lockedchestmerge", int.Parse(item.Value.ToString()), true);
                             // Allocate and store initial gem amount
                         } else if ("initial_gem_amount".Equals(item.Key)) {
                             int initialGemAmountRaw = -1;

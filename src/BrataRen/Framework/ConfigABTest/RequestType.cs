@@ -1,0 +1,7 @@
+namespace BrataRen.Framework.ConfigABTest
+{
+    public enum RequestType
+    {
+        ABTEST_ONLY
+    }
+}

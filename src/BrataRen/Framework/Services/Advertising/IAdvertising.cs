@@ -1,0 +1,6 @@
+namespace BrataRen.Framework.Services.Advertising
+{
+    public interface IAdvertising : IProvider
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BrataRen.Framework.Services.GameBackend
+{
+    public interface IGameBackendService : IProvider
+    {
+    }
+}

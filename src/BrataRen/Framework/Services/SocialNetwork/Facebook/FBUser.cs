@@ -1,0 +1,7 @@
+namespace BrataRen.Framework.Services.SocialNetwork.Facebook
+{
+    public class FBUser
+    {
+        public string Id;
+    }
+}

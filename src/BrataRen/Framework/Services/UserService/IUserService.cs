@@ -1,0 +1,7 @@
+namespace BrataRen.Framework.Services.UserService
+{
+    public interface IUserService : IProvider
+    {
+        string GetUserID();
+    }
+}

@@ -1,0 +1,8 @@
+using BrataRen.Framework.Services;
+
+namespace BrataRen.MergeDragons
+{
+    public interface ITimerManager : IProvider
+    {
+    }
+}

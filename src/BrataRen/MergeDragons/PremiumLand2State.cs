@@ -1,0 +1,7 @@
+namespace BrataRen.MergeDragons
+{
+    public enum PremiumLand2State
+    {
+        Disabled
+    }
+}

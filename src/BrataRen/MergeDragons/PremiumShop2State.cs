@@ -1,0 +1,7 @@
+namespace BrataRen.MergeDragons
+{
+    public enum PremiumShop2State
+    {
+        Disabled
+    }
+}

@@ -1,0 +1,11 @@
+using BrataRen.Framework.Services;
+
+namespace BrataRen.MergeDragons
+{
+    public class TimerManager : ITimerManager
+    {
+        public void RegisterProvider(IProvider provider)
+        {
+        }
+    }
+}

@@ -1,0 +1,5 @@
+public enum CurrencyID
+{
+    Energy,
+    Premium
+}
