@@ -21,7 +21,7 @@ namespace BrataRen.MergeDragons.Tests
         public static string NewInstall()
         {
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "mergedragons-tests", Guid.NewGuid().ToString());
-            return Application.persistentDataPath;
+            return Directory.CreateDirectory(Application.persistentDataPath).FullName;
         }
 
         /// <summary>
