@@ -47,6 +47,16 @@ namespace BrataRen.MergeDragons.Tests
                             m_sleeperGuids = new[] { "a", "b", "c" },
                             m_relaxerGuids = new string[0]
                         }
+                    },
+                    // A home with relaxers and no sleeper list is skipped.
+                    new {
+                        m_exists_monsterHome = true,
+                        Definition = new { FloatRegister2 = 5f },
+                        m_monsterHomeComponent = new {
+                            m_existsSleepAppt = true,
+                            m_sleepTimeAppointment = new { m_timestamp = new TimeStamp(now + 120) },
+                            m_relaxerGuids = new[] { "d" }
+                        }
                     }
                 }
             }));

@@ -132,10 +132,8 @@ namespace BrataRen.MergeDragons
 
                     var monsterHome = drawnObject.m_monsterHomeComponent;
 
-                    // Homes without a sleep appointment or definition are skipped; the sleeper
-                    // count is read from m_sleeperGuids, while the null check is on
-                    // m_relaxerGuids.
-                    if (!monsterHome.m_existsSleepAppt || drawnObject.Definition == null || monsterHome.m_relaxerGuids == null) continue;
+                    // Homes without a sleep appointment, definition or sleeper list are skipped.
+                    if (!monsterHome.m_existsSleepAppt || drawnObject.Definition == null || monsterHome.m_sleeperGuids == null) continue;
 
                     foundSleeper = true;
                     var numDragonsSleeping = monsterHome.m_sleeperGuids.Count;
