@@ -34,30 +34,23 @@ namespace BrataRen.MergeDragons.Tests
         {
             string dataPath = Launch.NewInstall();
             long now = new TimeStamp().m_seconds;
-            // First dragon wakes in 120 s; three sleepers at 5 minutes each.
+            object Home(string[] sleepers, string[] relaxers) => new {
+                m_exists_monsterHome = true,
+                Definition = new { FloatRegister2 = 5f },
+                m_monsterHomeComponent = new {
+                    m_existsSleepAppt = true,
+                    m_sleepTimeAppointment = new { m_timestamp = new TimeStamp(now + 120) },
+                    m_sleeperGuids = sleepers,
+                    m_relaxerGuids = relaxers
+                }
+            };
+            // First dragon wakes in 120 s; three sleepers at 5 minutes each. A home with
+            // relaxers and no sleeper list is skipped.
             File.WriteAllText(Path.Combine(dataPath, "Level_Home.json"), JsonConvert.SerializeObject(new {
                 m_drawnObjectsData = new object[] {
                     new { m_exists_monsterHome = false },
-                    new {
-                        m_exists_monsterHome = true,
-                        Definition = new { FloatRegister2 = 5f },
-                        m_monsterHomeComponent = new {
-                            m_existsSleepAppt = true,
-                            m_sleepTimeAppointment = new { m_timestamp = new TimeStamp(now + 120) },
-                            m_sleeperGuids = new[] { "a", "b", "c" },
-                            m_relaxerGuids = new string[0]
-                        }
-                    },
-                    // A home with relaxers and no sleeper list is skipped.
-                    new {
-                        m_exists_monsterHome = true,
-                        Definition = new { FloatRegister2 = 5f },
-                        m_monsterHomeComponent = new {
-                            m_existsSleepAppt = true,
-                            m_sleepTimeAppointment = new { m_timestamp = new TimeStamp(now + 120) },
-                            m_relaxerGuids = new[] { "d" }
-                        }
-                    }
+                    Home(new[] { "a", "b", "c" }, new string[0]),
+                    Home(null, new[] { "d" })
                 }
             }));
             // Three chalice units missing, the next in 100 s.
