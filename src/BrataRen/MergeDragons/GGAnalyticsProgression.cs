@@ -7,7 +7,7 @@ namespace BrataRen.MergeDragons
     /// String values for progression analytics states; these exact strings are what gets sent, so
     /// renaming one changes the reported data.
     /// </summary>
-    public class GGAnalyticsProgressionDupe
+    public class GGAnalyticsProgression
     {
         public const string VISIBLE = "visible";
         public const string CLICK = "click";
