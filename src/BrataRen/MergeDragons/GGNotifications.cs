@@ -42,9 +42,9 @@ namespace BrataRen.MergeDragons
         {
             // Migration so that we can toggle notfications off if necessary
             // get permission only if need to migrate, one time check
-            bool hasLegacyLocalNotificaitonKey = GGServices.GetDB().HasKey(KEY__LOCAL_NOTIF);
+            bool hasLegacyLocalNotificationKey = GGServices.GetDB().HasKey(KEY__LOCAL_NOTIF);
             bool hasMigrated = GGServices.GetDB().GetBool(KEY__MIGRATION, false);
-            if (!hasMigrated && hasLegacyLocalNotificaitonKey)
+            if (!hasMigrated && hasLegacyLocalNotificationKey)
             {
                 Debug.Log("[Notifications] Migrating user from previous provider");
                 GGServices.GetPushNotification().RegisterForPushNotification();

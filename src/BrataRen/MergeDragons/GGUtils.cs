@@ -62,8 +62,8 @@ namespace BrataRen.MergeDragons {
             string dragonName = k_dragonNameBaseLocKey + Globals.RandomInt(0, k_maxDragonNameIndex);
             string name = ScriptLocalization.Get(dragonName).Replace("\"", "");
             // Eight hex characters from a new GUID make repeated names unlikely.
-            var uniqueicationSuffix = Guid.NewGuid().ToString().Substring(0, 8);
-            name = name + uniqueicationSuffix;
+            var uniqueSuffix = Guid.NewGuid().ToString().Substring(0, 8);
+            name = name + uniqueSuffix;
             // Capped at 20 characters; a long name can lose part or all of the suffix.
             return (name.Length > 20) ? name.Substring(0, 20) : name;
         }
