@@ -58,10 +58,9 @@ public static class GGHelpshiftUtils
     {
         Dictionary<string, object> showConfig = new Dictionary<string, object>();
         showConfig.Add("hs-custom-metadata", GetMetadataMap());
-        bool hasSpentMoney = false;
         // A player counts as paying if they ever bought gems or made any purchase; only they get
         // the Contact Us option.
-        hasSpentMoney = InnerMetrics.GemsPurchased > 0 || InnerMetrics.NumPurchasesMade > 0;
+        bool hasSpentMoney = InnerMetrics.GemsPurchased > 0 || InnerMetrics.NumPurchasesMade > 0;
         showConfig.Add("enableContactUs", hasSpentMoney ? "always" : "never");
 
         HelpshiftSdk.getInstance().showFAQs(showConfig);

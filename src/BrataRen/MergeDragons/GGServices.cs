@@ -31,7 +31,7 @@ namespace BrataRen.MergeDragons {
             IUserService userService = new UserProvider();
             // The user ID is captured before the database provider is registered, so a later
             // change of ID can be detected and reported.
-            string originalUserId = ((UserProvider)userService).GetUserID();
+            string originalUserId = userService.GetUserID();
             userService.RegisterProvider(db);
 
             var configABTestConfig = new ConfigABTestConfig
@@ -74,9 +74,8 @@ namespace BrataRen.MergeDragons {
             // context now.
             if (isFirstRun()) {
                 _abTestIsLoading = true;
-                // The provider delivers its result only through the two callbacks; the local
-                // variable is not used again.
-                var configABTestProvider = new ConfigABTestProvider(configABTestConfig, userService, db, OnABSuccess, OnABFail);
+                // The provider delivers its result only through the two callbacks.
+                new ConfigABTestProvider(configABTestConfig, userService, db, OnABSuccess, OnABFail);
             } else {
                 // initialize ab test util after config is loaded
                 // this util is mainly used by 3rd party providers
@@ -155,7 +154,7 @@ namespace BrataRen.MergeDragons {
                 if (initialGemAmount != -1) {
                     Debug.Log("==================================================================OnABSuccess==02.03==> initialGemAmount:" + initialGemAmount);
                     Context.GetInstance().PutData("mdsettingsctx", "sttg/initialgemamount", initialGemAmount, true);
-                    Debug.Log("==================================================================OnABSuccess==02.03==> Context.GetInstance().GetData(MDConsts.SETTINGS__CONTEXT_KEY, MDConsts.SETTINGS__KEY__INITIAL_GEM_AMOUNT):" + (int)Context.GetInstance().GetData("mdsettingsctx", "sttg/initialgemamount"));
+                    Debug.Log("==================================================================OnABSuccess==02.03==> Context.GetInstance().GetData(MDConsts.SETTINGS__CONTEXT_KEY, MDConsts.SETTINGS__KEY__INITIAL_GEM_AMOUNT):" + Context.GetInstance().GetData("mdsettingsctx", "sttg/initialgemamount"));
                 }
 
                 // ChaliceGranter server data type may exceed 255 chars, so it will be stored directly in cloud-sync context
